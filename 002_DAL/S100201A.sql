@@ -1,0 +1,2 @@
+create table Students (SCode int not null primary key, SName nvarchar(50));
+create table Score (StudentID int not null, Score float);

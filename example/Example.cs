@@ -1,0 +1,8 @@
+#:project ../001_BLL/BLL.csproj
+using BLL;
+
+// One line a row: code, name and score, which is blank for a student with none.
+foreach (var row in new StudentAndTeacherBLL().GetStudentAndTeacher())
+{
+    System.Console.WriteLine($"{row.Code} {row.Name} {row.StuScore}");
+}
