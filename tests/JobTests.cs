@@ -37,6 +37,8 @@ namespace Tests
         public void GetAllStudentReadsANullNameAsEmpty()
         {
             Insert("Students", 3, DBNull.Value);
+            // More calls than the pool's 100 connections: each must give its connection back.
+            for (int i = 0; i < 100; i++) new StudentDAL().GetAllStudent();
             Assert.Equal("", new StudentDAL().GetAllStudent().Single(s => s.Code == 3).Name);
         }
 
@@ -45,6 +47,7 @@ namespace Tests
         {
             Insert("Score", 4, 70);
             Insert("Score", 5, 60);
+            for (int i = 0; i < 100; i++) new ScoreDAL().GetAllScore(4);
             Assert.Equal(new[] { (4, 70f) }, new ScoreDAL().GetAllScore(4).Select(s => (s.StuID, s.Score)));
             Assert.Empty(new ScoreDAL().GetAllScore(99));
         }

@@ -16,10 +16,11 @@ namespace DAL
             // Filters by StudentID only, so every score row for that student is returned, in no
             // guaranteed order; an unknown ID yields an empty list.
             string sqlstr = "select StudentID,Score from Score where StudentID=@code";
-            SqlCommand comd = new SqlCommand(sqlstr, new SqlConnection(connstr));
+            using SqlConnection conn = new SqlConnection(connstr);
+            SqlCommand comd = new SqlCommand(sqlstr, conn);
             comd.Parameters.AddWithValue("@code", code);
             comd.Connection.Open();
-            SqlDataReader reader = comd.ExecuteReader();
+            using SqlDataReader reader = comd.ExecuteReader();
             while (reader.Read())
             {
                 StuScore score = new StuScore();

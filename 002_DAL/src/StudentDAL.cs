@@ -13,9 +13,10 @@ namespace DAL
             // No WHERE or ORDER BY: every student is read, in whatever order the server returns
             // them.
             string sqlstr = "select SCode,SName from Students";
-            SqlCommand comd = new SqlCommand(sqlstr, new SqlConnection(connstr));
+            using SqlConnection conn = new SqlConnection(connstr);
+            SqlCommand comd = new SqlCommand(sqlstr, conn);
             comd.Connection.Open();
-            SqlDataReader reader = comd.ExecuteReader();
+            using SqlDataReader reader = comd.ExecuteReader();
             while (reader.Read())
             {
                 Entity.Student stu = new Entity.Student();
