@@ -13,7 +13,8 @@ namespace Tests
         private static void Insert(string table, int code, object value)
         {
             string connstr = "server=.;database=S100201A;uid=sa;pwd=YOUR_PASSWORD;";
-            SqlCommand comd = new SqlCommand("insert into " + table + " values(@code,@value)", new SqlConnection(connstr));
+            using SqlConnection conn = new SqlConnection(connstr);
+            SqlCommand comd = new SqlCommand("insert into " + table + " values(@code,@value)", conn);
             comd.Parameters.AddWithValue("@code", code);
             comd.Parameters.AddWithValue("@value", value);
             comd.Connection.Open();
