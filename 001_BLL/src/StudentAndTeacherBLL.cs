@@ -12,7 +12,7 @@ namespace BLL
         /// </summary>
         public List<StudentAndScore> GetStudentAndTeacher()
         {
-            List<StudentAndScore> teacherAndScories = new List<StudentAndScore>();
+            List<StudentAndScore> studentAndScores = new List<StudentAndScore>();
             List<Student> students = new StudentDAL().GetAllStudent();
             foreach (var stu in students)
             {
@@ -21,29 +21,29 @@ namespace BLL
                 // a student still gets one row.
                 if(scores.Count == 0)
                 {
-                    StudentAndScore teacherAndScore = new StudentAndScore();
-                    teacherAndScore.Code = stu.Code;
-                    teacherAndScore.Name = stu.Name;
+                    StudentAndScore studentAndScore = new StudentAndScore();
+                    studentAndScore.Code = stu.Code;
+                    studentAndScore.Name = stu.Name;
                     // Null marks the row as having no score.
-                    teacherAndScore.StuScore = null;
-                    teacherAndScories.Add(teacherAndScore);
+                    studentAndScore.StuScore = null;
+                    studentAndScores.Add(studentAndScore);
                 }
                 else
                 {
                     foreach (var item in scores)
                     {
-                        StudentAndScore teacherAndScore = new StudentAndScore();
-                        teacherAndScore.Code = stu.Code;
-                        teacherAndScore.Name = stu.Name;
-                        teacherAndScore.StuScore = item.Score;
-                        teacherAndScories.Add(teacherAndScore);
+                        StudentAndScore studentAndScore = new StudentAndScore();
+                        studentAndScore.Code = stu.Code;
+                        studentAndScore.Name = stu.Name;
+                        studentAndScore.StuScore = item.Score;
+                        studentAndScores.Add(studentAndScore);
                     }
                 }
                 
                 
             }
 
-            return teacherAndScories;
+            return studentAndScores;
         }
             
     }
