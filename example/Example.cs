@@ -1,4 +1,4 @@
-#:project ../001_BLL/BLL.csproj
+#:project ../BLL/BLL.csproj
 using BLL;
 
 // One line a row: code, name and score, which is blank for a student with none.
